@@ -95,6 +95,7 @@ public class GuiderControl : MonoBehaviour
         } else
         {
             gameObject.SetActive(false);
+            PlayerPrefs.SetInt("isFirstTimePlay", 1);   // 引导完成，以后不再出现
             GameManager.Instance.ShowStartGuiderAni();
             //画出一条或者一段线段
             Line.Instance.canDraw = true;

@@ -57,9 +57,9 @@ public class OpenBaoxiang : MonoBehaviour
 
         //添加暂时金币
          int coins = PlayerPrefs.GetInt("Coins", 0);
-         ScoreManager.Instance.IncrementToken(nums);
-         PlayerPrefs.SetInt("Coins", coins+ nums);
-         GameTools.AndroidToast(nums.ToString());
+         ScoreManager.Instance.IncrementToken(num);
+         PlayerPrefs.SetInt("Coins", coins+ num);
+         GameTools.AndroidToast(num.ToString());
 
     }
     public void CloseBxSucessPanel(int num)

@@ -118,9 +118,11 @@ public class DailyRewardManager : MonoBehaviour
     #region 签到界面事件
     public void ShowDailyPanel()
     {
+        DailyTip.SetActive(true);
     }
     public void CloseDailyPanel()
     {
+        DailyTip.SetActive(false);
     }
     #endregion
 }
