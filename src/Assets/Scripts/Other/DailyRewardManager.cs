@@ -12,16 +12,16 @@ public class DailyRewardManager : MonoBehaviour
     public GameObject DailyTip;
 
     #region 数组计数
-    private static DailyRewardManager _instanecs;
+    private static DailyRewardManager _instances;
     public static DailyRewardManager Instances
     {
-        get { return _instanecs; }
+        get { return _instances; }
     }
     #endregion
     #region 默认签到图片
     private void Awake()
     {
-        _instanecs = this;
+        _instances = this;
         int DailysCount=PlayerPrefs.GetInt("Dailys", -1);
         if (DailysCount >= 0)
         {
