@@ -30,7 +30,7 @@ public class DailyRewardManager : MonoBehaviour
                 DailyImage[j].SetActive(false);
                 AlreadyDailyImage[j].SetActive(true);
             }
-            for (int i = PlayerPrefs.GetInt("Dailys", -1); i < DailyImage.Length; i++)
+            for (int i = DailysCount; i < DailyImage.Length; i++)
             {
                 DailyImage[i].SetActive(true);
                 AlreadyDailyImage[i].SetActive(false);

@@ -25,7 +25,7 @@ public class Target : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		transform.position = new Vector3(0f,0f, 29f);//for easily responsive position change
+		transform.position = new Vector3(0f,0f, clampZ);//for easily responsive position change
 		offsetX = transform.eulerAngles.x;
 		camPos = Camera.main.transform;
 	}
