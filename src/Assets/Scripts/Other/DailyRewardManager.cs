@@ -42,8 +42,7 @@ public class DailyRewardManager : MonoBehaviour
     public bool  IsSignDailyTime()
     {
         //检查是否满足签到时间
-        long lastTime = 0;
-        lastTime = long.Parse(PlayerPrefs.GetString("AdLastDailysTime", "0"));
+        long lastTime = long.Parse(PlayerPrefs.GetString("AdLastDailysTime", "0"));
         if (System.Math.Abs(GameTools.timeInMillis() - lastTime) >= timeSpanResult)
         {
             return true;
@@ -55,8 +54,7 @@ public class DailyRewardManager : MonoBehaviour
     public void PlayerSignDaily(int RewardType)
     {
         //检查是否满足签到时间
-        long lastTime = 0;
-        lastTime = long.Parse(PlayerPrefs.GetString("AdLastDailysTime", "0"));
+        long lastTime = long.Parse(PlayerPrefs.GetString("AdLastDailysTime", "0"));
         if (System.Math.Abs(GameTools.timeInMillis() - lastTime) >= timeSpanResult)
         {
             switch (RewardType)
@@ -110,9 +108,7 @@ public class DailyRewardManager : MonoBehaviour
             default:
                 break;
         };
-        long adtime = 0;
-        adtime = GameTools.timeInMillis();
-        PlayerPrefs.SetString("AdLastDailysTime", adtime.ToString());
+        PlayerPrefs.SetString("AdLastDailysTime", GameTools.timeInMillis().ToString());
     }
     #endregion
     #region 签到界面事件
